@@ -1,6 +1,8 @@
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 
+[assembly: ExportRenderer(typeof(Editor), typeof(TalraZo.Droid.BorderlessEditorRenderer))]
+
 namespace TalraZo.Droid
 {
     public class BorderlessEditorRenderer : Xamarin.Forms.Platform.Android.EditorRenderer

@@ -9,6 +9,21 @@ namespace TalraZo.Droid {
 		static Resource() {
 			global::Android.Runtime.ResourceIdManager.UpdateIdValues();
 		}
+		
+		public partial class Mipmap {
+			
+			public const int heartrun = 2131558400;
+		}
+		
+		public partial class Style {
+			
+			static Style() {
+				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
+			}
+			
+			private Style() {
+			}
+		}
 	}
 }
 #pragma warning restore 1591
