@@ -71,9 +71,8 @@ namespace TalraZo.Droid
                             .SetAutoCancel(true)
                             .SetChannelId("chat_channel");
 
-                        var notificationManager2 = (Android.App.NotificationManager)GetSystemService(NotificationService);
-                        notificationManager2.CreateNotificationChannel(channel);
-                        notificationManager2.Notify(1100, builder.Build());
+                        notificationManager.CreateNotificationChannel(channel);
+                        notificationManager.Notify(1100, builder.Build());
 
                     }
 
