@@ -26,9 +26,9 @@ namespace TalraZo.Droid
             appOpenAd.Show(activity);
         }
 
-        public override void OnAdLoaded(AppOpenAd p0)
+        public override void OnAdLoaded(AppOpenAd appOpenAd)
         {
-            Show(p0);
+            Show(appOpenAd);
         }
     }
 }
